@@ -1,0 +1,32 @@
+using System;
+using System.Text.Json;
+using System.Threading.Tasks;
+
+namespace RestApiCall
+{
+    class Program
+    {
+        /// <summary>
+        /// Prints the status first so a failed lookup still shows why; a null body ends the run
+        /// before any parsing.
+        /// </summary>
+        static async Task Main(string[] args)
+        {
+            string domain = "https://od-api.oxforddictionaries.com";
+            string requestURL = "/api/v2/entries/en-us/ace";
+
+            string json = await JsonRestApi.GetAsync(domain, requestURL);
+            Console.WriteLine(string.Format($"status={(int)JsonRestApi.ResponseStatusCode}({JsonRestApi.ResponseStatusCode})"));
+            if (json == null)
+                return;
+            JsonDocument jo = JsonDocument.Parse(json);
+            Console.WriteLine(JsonDocument.Parse(json).RootElement.ToString());
+
+            // Throws KeyNotFoundException if the returned JSON has no "results" property at the
+            // root.
+            var json2 = jo.RootElement.GetProperty("results").GetRawText();
+            var obj2 = JsonDocument.Parse(json2);
+            Console.WriteLine(obj2.RootElement.ToString());
+        }
+    }
+}
