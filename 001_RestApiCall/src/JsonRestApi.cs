@@ -23,7 +23,7 @@ namespace RestApiCall
             using (HttpClient _client = new HttpClient())
             {
                 _client.BaseAddress = new Uri(domain);
-                var _responseMsg = await _client.GetAsync(_client.BaseAddress + requestURL);
+                var _responseMsg = await _client.GetAsync(domain + requestURL);
                 ResponseStatusCode = _responseMsg.StatusCode;
                 // Only 200 to 299 count as success; any other status returns null instead of
                 // throwing, so callers must check ResponseStatusCode.

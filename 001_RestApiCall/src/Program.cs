@@ -12,7 +12,7 @@ namespace RestApiCall
         /// </summary>
         static async Task Main(string[] args)
         {
-            string domain = "https://od-api.oxforddictionaries.com";
+            string domain = args.Length > 0 ? args[0] : "https://od-api.oxforddictionaries.com";
             string requestURL = "/api/v2/entries/en-us/ace";
 
             string json = await JsonRestApi.GetAsync(domain, requestURL);

@@ -13,11 +13,24 @@ namespace RestApiCall.Tests
         {
             using var server = new Listener { Body = "{\"id\":\"ace\"}" };
             Assert.Equal("{\"id\":\"ace\"}", await JsonRestApi.GetAsync(server.Url, "/api/v2/entries/en-us/ace"));
-            Assert.Equal("GET", server.Method);
+            Assert.Equal(("GET", "/api/v2/entries/en-us/ace"), (server.Method, server.Path));
 
             server.Status = 404;
             Assert.Null(await JsonRestApi.GetAsync(server.Url, "/api/v2/entries/en-us/ace"));
             Assert.Equal(HttpStatusCode.NotFound, JsonRestApi.ResponseStatusCode);
+        }
+
+        [Fact]
+        public void Program_PrintsStatusEntryAndResults_OrOnlyTheStatusOn404()
+        {
+            const string entry = "{\"id\":\"ace\",\"results\":[{\"id\":\"ace-1\"},{\"id\":\"ace-2\"}]}";
+            using var server = new Listener { Body = entry };
+            string output = ProgramRunner.Run(typeof(JsonRestApi).Assembly, server.Url);
+            Assert.Equal($"status=200(OK)\n{entry}\n[{{\"id\":\"ace-1\"}},{{\"id\":\"ace-2\"}}]\n", output.Replace("\r\n", "\n"));
+
+            server.Status = 404;
+            output = ProgramRunner.Run(typeof(JsonRestApi).Assembly, server.Url);
+            Assert.Equal("status=404(NotFound)\n", output.Replace("\r\n", "\n"));
         }
 
         [Fact]
