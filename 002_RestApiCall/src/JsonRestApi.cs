@@ -15,8 +15,7 @@ namespace RestApiCall
     public class JsonRestApi
     {
         /// <summary>
-        /// Set only after a response is received; a thrown exception leaves the previous value in
-        /// place.
+        /// Set when a response is received; a thrown exception resets it to 0.
         /// </summary>
         public static HttpStatusCode ResponseStatusCode;
 
@@ -47,6 +46,7 @@ namespace RestApiCall
             {
                 // Bad URIs, network errors and TLS failures all end here and collapse into null.
                 Debug.WriteLine(e.Message);
+                ResponseStatusCode = 0;
                 return null;
             }
         }
@@ -73,6 +73,7 @@ namespace RestApiCall
             catch (Exception e)
             {
                 Debug.WriteLine(e.Message);
+                ResponseStatusCode = 0;
                 return false;
             }
         }
@@ -98,6 +99,7 @@ namespace RestApiCall
             catch (Exception e)
             {
                 Debug.WriteLine(e.Message);
+                ResponseStatusCode = 0;
                 return false;
             }
         }
@@ -124,6 +126,7 @@ namespace RestApiCall
             {
 
                 Debug.WriteLine(e.Message);
+                ResponseStatusCode = 0;
                 return false;
             }
         }

@@ -58,7 +58,7 @@ namespace RestApiCall.Tests
         {
             JsonRestApi.ResponseStatusCode = HttpStatusCode.NotFound;
             string output = ProgramRunner.Run(typeof(JsonRestApi).Assembly);
-            Assert.Equal("GetAsync(), failed.\nNotFound\n", output.Replace("\r\n", "\n"));
+            Assert.Equal("GetAsync(), failed.\n0\n", output.Replace("\r\n", "\n"));
         }
     }
 }
