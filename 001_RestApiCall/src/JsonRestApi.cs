@@ -29,8 +29,7 @@ namespace RestApiCall
                 // throwing, so callers must check ResponseStatusCode.
                 if ((int)ResponseStatusCode >= 200 && (int)ResponseStatusCode <= 299)
                 {
-                    string _content = await _responseMsg.Content.ReadAsStringAsync();
-                    return _content;
+                    return await _responseMsg.Content.ReadAsStringAsync();
                 }
                 else
                     return null;
@@ -43,8 +42,8 @@ namespace RestApiCall
                 // Here the path is joined as a plain string before parsing, so domain must not end
                 // with "/" if requestURL starts with one.
                 _client.BaseAddress = new Uri(domain + requestURL);
-                var RequestConnent = new StringContent(jsonMessage, Encoding.UTF8, "application/json");
-                var _responseMsg = await _client.PostAsync(_client.BaseAddress, RequestConnent);
+                var RequestContent = new StringContent(jsonMessage, Encoding.UTF8, "application/json");
+                var _responseMsg = await _client.PostAsync(_client.BaseAddress, RequestContent);
                 ResponseStatusCode = _responseMsg.StatusCode;
                 if ((int)ResponseStatusCode >= 200 && (int)ResponseStatusCode <= 299)
                     return true;
@@ -57,8 +56,8 @@ namespace RestApiCall
             using (HttpClient _client = new HttpClient())
             {
                 _client.BaseAddress = new Uri(domain + requestURL);
-                var RequestConnent = new StringContent(jsonMessage, Encoding.UTF8, "application/json");
-                var _responseMsg = await _client.PutAsync(_client.BaseAddress, RequestConnent);
+                var RequestContent = new StringContent(jsonMessage, Encoding.UTF8, "application/json");
+                var _responseMsg = await _client.PutAsync(_client.BaseAddress, RequestContent);
                 ResponseStatusCode = _responseMsg.StatusCode;
                 if ((int)ResponseStatusCode >= 200 && (int)ResponseStatusCode <= 299)
                     return true;
