@@ -16,17 +16,17 @@ namespace RestApiCall
             string requestURL = "/api/v2/entries/en-us/ace";
 
             string json = await JsonRestApi.GetAsync(domain, requestURL);
-            Console.WriteLine(string.Format($"status={(int)JsonRestApi.ResponseStatusCode}({JsonRestApi.ResponseStatusCode})"));
+            Console.WriteLine($"status={(int)JsonRestApi.ResponseStatusCode}({JsonRestApi.ResponseStatusCode})");
             if (json == null)
                 return;
             JsonDocument jo = JsonDocument.Parse(json);
-            Console.WriteLine(JsonDocument.Parse(json).RootElement.ToString());
+            Console.WriteLine(jo.RootElement.ToString());
 
             // Throws KeyNotFoundException if the returned JSON has no "results" property at the
             // root.
-            var json2 = jo.RootElement.GetProperty("results").GetRawText();
-            var obj2 = JsonDocument.Parse(json2);
-            Console.WriteLine(obj2.RootElement.ToString());
+            var resultsJson = jo.RootElement.GetProperty("results").GetRawText();
+            var results = JsonDocument.Parse(resultsJson);
+            Console.WriteLine(results.RootElement.ToString());
         }
     }
 }
