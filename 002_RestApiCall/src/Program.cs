@@ -13,11 +13,8 @@ namespace RestApiCall
             if (response == null)
             {
                 Console.WriteLine("GetAsync(), failed.");
-                {
-                    // If the request threw before any response, this prints 0.
-                    Console.WriteLine(JsonRestApi.ResponseStatusCode.ToString());
-                }
-                    
+                // If the request threw before any response, this prints 0.
+                Console.WriteLine(JsonRestApi.ResponseStatusCode.ToString());
             }
             else
             {
